@@ -4,15 +4,12 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
 using Microsoft.Extensions.DependencyInjection;
 using Remotely.Desktop.Core;
-using Remotely.Desktop.Core.Interfaces;
 using Remotely.Desktop.Core.Services;
-using Remotely.Shared.Interfaces;
 using Remotely.Desktop.Core.ViewModels;
 using Remotely.Shared.Models;
 using Remotely.Shared.Utilities;
 using System;
 using System.Collections.Concurrent;
-using Remotely.Desktop.Core.Enums;
 using Remotely.Desktop.XPlat.ViewModels;
 
 namespace Remotely.Desktop.XPlat.Views

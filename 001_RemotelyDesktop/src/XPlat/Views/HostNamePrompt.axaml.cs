@@ -1,5 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
+using Remotely.Desktop.Linux.Views;
 using Remotely.Desktop.XPlat.ViewModels;
 
 namespace Remotely.Desktop.XPlat.Views

@@ -1,0 +1,6 @@
+namespace Remotely.Desktop.Linux.ViewModels
+{
+    public class PromptForAccessWindowViewModel : XPlat.ViewModels.PromptForAccessWindowViewModel
+    {
+    }
+}

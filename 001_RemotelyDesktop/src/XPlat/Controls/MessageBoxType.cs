@@ -1,0 +1,8 @@
+namespace Remotely.Desktop.XPlat.Controls
+{
+    public enum MessageBoxType
+    {
+        OK,
+        YesNo
+    }
+}
