@@ -134,9 +134,7 @@ namespace Remotely.Tests
         public async Task RemoveViewer_DropsSelectedViewerOnBothSides()
         {
             var (window, viewModel) = await Ui.OpenMainWindow();
-            var answer = Ui.RequestAccess(viewModel.SessionID, "Alice");
-            Ui.Press(await Ui.WaitFor<PromptForAccessWindow>(), "Yes");
-            var viewerID = await (await answer).Content.ReadAsStringAsync();
+            var viewerID = await Ui.AdmitViewer(viewModel.SessionID, "Alice");
 
             Ui.Press(window, "Remove");
             Assert.Single(viewModel.Viewers);
@@ -152,9 +150,7 @@ namespace Remotely.Tests
         public async Task FileTransfer_SendsPickedFileToViewerInChunks()
         {
             var (window, viewModel) = await Ui.OpenMainWindow();
-            var answer = Ui.RequestAccess(viewModel.SessionID, "Alice");
-            Ui.Press(await Ui.WaitFor<PromptForAccessWindow>(), "Yes");
-            var viewerID = await (await answer).Content.ReadAsStringAsync();
+            var viewerID = await Ui.AdmitViewer(viewModel.SessionID, "Alice");
             var folder = Directory.CreateTempSubdirectory().FullName;
             var bytes = RandomNumberGenerator.GetBytes(40_000);
             File.WriteAllBytes(Path.Combine(folder, "big.bin"), bytes);

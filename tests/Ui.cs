@@ -3,7 +3,8 @@ using Avalonia.VisualTree;
 using Microsoft.AspNetCore.Builder;
 using Remotely.Desktop.Core;
 using Remotely.Desktop.Linux.ViewModels;
-using Remotely.Desktop.Linux.Views;
+using Remotely.Desktop.XPlat.Views;
+using MainWindow = Remotely.Desktop.Linux.Views.MainWindow;
 using Remotely.Shared.Utilities;
 using System;
 using System.Collections.Generic;
@@ -82,6 +83,13 @@ namespace Remotely.Tests
         public static Task<HttpResponseMessage> RequestAccess(string sessionID, string name)
         {
             return Http.GetAsync($"{_server.Urls.First()}/RemoteControl?sessionID={sessionID}&name={name}");
+        }
+
+        public static async Task<string> AdmitViewer(string sessionID, string name)
+        {
+            var answer = RequestAccess(sessionID, name);
+            Press(await WaitFor<PromptForAccessWindow>(), "Yes");
+            return await (await answer).Content.ReadAsStringAsync();
         }
     }
 }
