@@ -38,7 +38,10 @@ namespace Remotely.Tests
         [AvaloniaFact]
         public async Task FirstStart_RefusesInvalidUrl_ThenSavesValidOne()
         {
-            new Config().Save();
+            if (Directory.Exists(Ui.ConfigFolder))
+            {
+                Directory.Delete(Ui.ConfigFolder, true);
+            }
             var window = new MainWindow();
             window.Show();
 
@@ -53,7 +56,7 @@ namespace Remotely.Tests
             prompt.FindControl<TextBox>("HostTextBox").Text = await Ui.Server();
             Ui.Press(prompt, "OK");
             await Ui.Until(() => ((MainWindowViewModel)window.DataContext).SessionID.All(char.IsDigit));
-            Assert.Equal(await Ui.Server(), Config.Load().Host);
+            Assert.Contains(await Ui.Server(), File.ReadAllText(Path.Combine(Ui.ConfigFolder, "Remotely", "Config.json")));
             window.Close();
         }
 

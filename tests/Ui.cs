@@ -27,6 +27,8 @@ namespace Remotely.Tests
 
         public static readonly string ReceivedFiles = Directory.CreateTempSubdirectory().FullName;
 
+        public static readonly string ConfigFolder = Path.Combine(Directory.CreateTempSubdirectory().FullName, "config");
+
         public static readonly HttpClient Http = new HttpClient();
 
         /// <summary>
@@ -34,7 +36,7 @@ namespace Remotely.Tests
         /// </summary>
         public static void Setup()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateTempSubdirectory().FullName);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigFolder);
             Window.WindowOpenedEvent.AddClassHandler<Window>((window, _) => OpenWindows.Add(window));
             Window.WindowClosedEvent.AddClassHandler<Window>((window, _) => OpenWindows.Remove(window));
         }

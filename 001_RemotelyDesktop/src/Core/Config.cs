@@ -9,7 +9,7 @@ namespace Remotely.Desktop.Core
     /// </summary>
     public class Config
     {
-        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Remotely", "Config.json");
+        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Remotely", "Config.json");
 
         public string Host { get; set; }
 
