@@ -24,8 +24,7 @@ namespace Remotely.Desktop.Linux.Views
         {
             AvaloniaXamlLoader.Load(this);
 
-            var titleBanner = this.FindControl<Border>("TitleBanner");
-            titleBanner.PointerPressed += TitleBanner_PointerPressed;
+            this.FindControl<Border>("TitleBanner").PointerPressed += TitleBanner_PointerPressed;
 
             this.Opened += MainWindow_Opened;
         }

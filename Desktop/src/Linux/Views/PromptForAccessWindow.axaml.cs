@@ -31,7 +31,7 @@ namespace Remotely.Desktop.Linux.Views
         private void TitleBanner_PointerPressed(object sender, PointerPressedEventArgs e)
         {
             // Only a left-button press starts a move; other buttons on the banner are ignored.
-            if (e.GetCurrentPoint(this).Properties.PointerUpdateKind == Avalonia.Input.PointerUpdateKind.LeftButtonPressed)
+            if (e.GetCurrentPoint(this).Properties.PointerUpdateKind == PointerUpdateKind.LeftButtonPressed)
             {
                 BeginMoveDrag(e);
             }
